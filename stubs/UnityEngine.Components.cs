@@ -265,7 +265,7 @@ namespace UnityEngine
 
 		public void Play(bool withChildren = true)
 		{
-			foreach (ParticleSystem system in withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this })
+			foreach (ParticleSystem system in Systems(withChildren))
 				system.stopTime = Engine.now + system.duration;
 		}
 
@@ -276,10 +276,15 @@ namespace UnityEngine
 
 		public bool IsAlive(bool withChildren)
 		{
-			foreach (ParticleSystem system in withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this })
+			foreach (ParticleSystem system in Systems(withChildren))
 				if (system.enableEmission && system.isPlaying)
 					return true;
 			return false;
+		}
+
+		ParticleSystem[] Systems(bool withChildren)
+		{
+			return withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this };
 		}
 	}
 }
