@@ -230,9 +230,11 @@ public class GameManager : MonoBehaviour
         }
 
         
-        // Waits for the full countdown. The damage it triggers lands about a second later, from
-        // the coroutines above.
+        // Waits for the full countdown, then for the damage it triggers, which lands a second
+        // later from the coroutines above; the extra frame lets a hit due in that frame land first.
         yield return StartCoroutine(startTimer(waitTime));
+        yield return new WaitForSeconds(1f);
+        yield return null;
         currentTurn++;
        
 

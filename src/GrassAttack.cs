@@ -33,7 +33,7 @@ public class GrassAttack : MonoBehaviour
     {
         particles.Play();
         doAttack = true;
-        // Each Attack schedules its own Reset, so repeated calls stack up resets.
+        CancelInvoke("Reset");
         Invoke("Reset", delay);
     }
 

@@ -77,10 +77,8 @@ public class Player : MonoBehaviour {
 			{
 				p.Play();
 			}
+			StartCoroutine("ApplyParticleDamage");
 		}
-		// Unlike FireAttack, this starts the delayed hit effect on every call, even while the
-		// water particles are still playing.
-		StartCoroutine("ApplyParticleDamage");
 	}
 
 	public void HideLifeBars()

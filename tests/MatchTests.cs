@@ -99,11 +99,11 @@ public class MatchTests : SceneTest
 		Wait(3);
 		Assert.Equal(0, Player(1).grassFXAttack.transform.position.x);
 
-		// Each turn lasts its turnsTime entry plus 2 s, and the last entry is reused.
+		// Each turn lasts its turnsTime entry plus 3 s and a frame, and the last entry is reused.
 		foreach (float turnTime in new float[] { 8, 5, 5 })
 		{
 			WaitFor(() => Attacking(1));
-			Assert.Equal(turnTime + 2, Time.time - attackTime, 2);
+			Assert.Equal(turnTime + 3 + Time.deltaTime, Time.time - attackTime, 2);
 			attackTime = Time.time;
 			Wait(1.1f);
 		}
@@ -115,6 +115,8 @@ public class MatchTests : SceneTest
 		StartMatch();
 		Press("Fire1");
 		WaitFor(() => Player(1).banderas[0].activeSelf);
+		Assert.Equal(100, Player(2).currentHp);
+		Wait(1.1f);
 		Assert.Equal(100, Player(2).currentHp);
 		Assert.Equal(GameManager.STATES.MATCH, Manager.currentState);
 		Assert.False(Player(1).banderas[1].activeSelf);
