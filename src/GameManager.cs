@@ -194,9 +194,8 @@ public class GameManager : MonoBehaviour
     {
         Player p = (Player)values[0];
         float d = (float)values[1];
-        // Unboxed as int, so values[2] must hold an int or an int-backed enum. values[1] must be a
-        // float exactly.
-        Element.Type e = (Element.Type)(int)values[2];
+        // Unboxing converts nothing, so values[1] must be a float exactly.
+        Element.Type e = (Element.Type)values[2];
         yield return new WaitForSeconds(0.5f);
         p.SetAnimationState(Player.AnimationState.Impact);
         yield return new WaitForSeconds(0.5f);
@@ -207,7 +206,7 @@ public class GameManager : MonoBehaviour
     {
         Player p = (Player)values[0];
         float d = (float)values[1];
-        Element.Type e = (Element.Type)(int)values[2];
+        Element.Type e = (Element.Type)values[2];
 
         // Draw hit: damage at 1 s with no impact animation.
         yield return new WaitForSeconds(1f);
