@@ -110,8 +110,7 @@ public class GameManager : MonoBehaviour
 
                 if (countdown == 1)
                 {
-                    Player[] players = FindObjectsOfType<Player>();
-                    foreach (Player p in players)
+                    foreach (Player p in FindObjectsOfType<Player>())
                     {
                         p.SetAnimationState(Player.AnimationState.Entry);
                         p.ChangeAnimationCharacter(2);
