@@ -168,7 +168,7 @@ public class GameManager : MonoBehaviour
             values[1] = strongAttackDamage;
             values[2] = attacker.currentElement;
             // Strong hit: the impact animation plays at 0.5 s and damage lands at 1 s.
-            StartCoroutine("waitToPaintAttack01", values);
+            StartCoroutine("waitToPaintStrongAttack", values);
            
             attacker.SetAnimationState(Player.AnimationState.Attack);
             attacker.PlayAttackAnimation();
@@ -182,14 +182,14 @@ public class GameManager : MonoBehaviour
             values[1] = drawAttackDamage;
             values[2] = attacker.currentElement;
           
-            StartCoroutine("waitToPaintAttack02", values);
+            StartCoroutine("waitToPaintDrawAttack", values);
            
             attacker.SetAnimationState(Player.AnimationState.Attack);
             attacker.PlayAttackAnimation();
         }
     }
 
-    IEnumerator waitToPaintAttack01(object[] values)
+    IEnumerator waitToPaintStrongAttack(object[] values)
     {
         Player p = (Player)values[0];
         float d = (float)values[1];
@@ -201,7 +201,7 @@ public class GameManager : MonoBehaviour
         p.TakeDamage(d, e);
     }
 
-    IEnumerator waitToPaintAttack02(object[] values)
+    IEnumerator waitToPaintDrawAttack(object[] values)
     {
         Player p = (Player)values[0];
         float d = (float)values[1];
