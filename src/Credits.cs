@@ -22,18 +22,18 @@ public class Credits : MonoBehaviour {
 	}
 
 	IEnumerator RemoveFromScreen(){
-		float startTime = 0;
+		float progress = 0;
 		// The step grows by 0.001 each pass, so the slide speeds up; at a deltaTime of 0.016 it
 		// ends after about 32 frames.
-		float extraTime = Time.deltaTime;
+		float step = Time.deltaTime;
 		RectTransform rectTransform = creditsImage.GetComponent<RectTransform>();
 		Vector3 from = new Vector3(0,0,0);
 		Vector3 to = new Vector3(-1500,0,0);
-		while (startTime < 1.0f)
+		while (progress < 1.0f)
 		{
-			rectTransform.anchoredPosition3D = Vector3.Lerp(from, to, startTime);                   
-			startTime+=extraTime;
-			extraTime+=0.001f;
+			rectTransform.anchoredPosition3D = Vector3.Lerp(from, to, progress);                   
+			progress+=step;
+			step+=0.001f;
 			yield return new WaitForSeconds(0.001f);
 		}
 		// The last Lerp ran with t below 1, so this snaps to the exact end.
@@ -48,16 +48,16 @@ public class Credits : MonoBehaviour {
 	{
 		// After a half-second delay the credits slide in from the right.
 		yield return new WaitForSeconds(0.5f);
-		float startTime = 0;
-		float extraTime = Time.deltaTime;
+		float progress = 0;
+		float step = Time.deltaTime;
 		RectTransform rectTransform = creditsImage.GetComponent<RectTransform>();
 		Vector3 from = new Vector3(1000,0,0);
 		Vector3 to = new Vector3(0,0,0);
-		while (startTime < 1.0f)
+		while (progress < 1.0f)
 		{
-			rectTransform.anchoredPosition3D = Vector3.Lerp(from, to, startTime);                   
-			startTime+=extraTime;
-			extraTime+=0.001f;
+			rectTransform.anchoredPosition3D = Vector3.Lerp(from, to, progress);                   
+			progress+=step;
+			step+=0.001f;
 			yield return new WaitForSeconds(0.001f);
 		}
 		rectTransform.anchoredPosition3D = to;

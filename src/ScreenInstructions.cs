@@ -78,22 +78,22 @@ public class ScreenInstructions : MonoBehaviour
     IEnumerator RemoveFromScreen()
     {
 
-        float startTime = 0;
+        float progress = 0;
         // The step starts at one frame's deltaTime and grows by 0.001 each frame, so the slide
         // speeds up. At 0.016 it reaches 1 after about 32 frames.
-        float extraTime = Time.deltaTime;
+        float step = Time.deltaTime;
 
         RectTransform rectTransform = screenInstructionsImage.GetComponent<RectTransform>();
 
         Vector3 from = new Vector3(0, 0, 0);
         Vector3 to = new Vector3(-1500, 0, 0);
 
-        while (startTime < 1)
+        while (progress < 1)
         {
 
-            rectTransform.anchoredPosition3D = Vector3.Lerp(from, to, startTime);
-            startTime += extraTime;
-            extraTime += 0.001f;
+            rectTransform.anchoredPosition3D = Vector3.Lerp(from, to, progress);
+            progress += step;
+            step += 0.001f;
             yield return new WaitForSeconds(0.001f);
         }
         // Snapped to the end because the last lerp step stops short of 1.
@@ -114,8 +114,8 @@ public class ScreenInstructions : MonoBehaviour
 
         yield return new WaitForSeconds(0.5f);
 
-        float startTime = 0;
-        float extraTime = Time.deltaTime;
+        float progress = 0;
+        float step = Time.deltaTime;
 
         RectTransform rectTransform = screenInstructionsImage.GetComponent<RectTransform>();
 
@@ -123,12 +123,12 @@ public class ScreenInstructions : MonoBehaviour
         Vector3 from = new Vector3(1000, 0, 0);
         Vector3 to = new Vector3(0, 0, 0);
 
-        while (startTime < 1)
+        while (progress < 1)
         {
 
-            rectTransform.anchoredPosition3D = Vector3.Lerp(from, to, startTime);
-            startTime += extraTime;
-            extraTime += 0.001f;
+            rectTransform.anchoredPosition3D = Vector3.Lerp(from, to, progress);
+            progress += step;
+            step += 0.001f;
             yield return new WaitForSeconds(0.001f);
         }
         rectTransform.anchoredPosition3D = to;

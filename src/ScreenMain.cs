@@ -55,21 +55,21 @@ public class ScreenMain : MonoBehaviour
     IEnumerator RemoveFromScreen()
     {
 
-        float startTime = 0;
+        float progress = 0;
         // Same accelerating step as the instructions screen: deltaTime plus 0.001 per frame.
-        float extraTime = Time.deltaTime;
+        float step = Time.deltaTime;
 
         RectTransform rectTransform = screenMainImage.GetComponent<RectTransform>();
 
         Vector3 from = new Vector3(0, 0, 0);
         Vector3 to = new Vector3(-1500, 0, 0);
 
-        while (startTime < 1)
+        while (progress < 1)
         {
 
-            rectTransform.anchoredPosition3D = Vector3.Lerp(from, to, startTime);
-            startTime += extraTime;
-            extraTime += 0.001f;
+            rectTransform.anchoredPosition3D = Vector3.Lerp(from, to, progress);
+            progress += step;
+            step += 0.001f;
             yield return new WaitForSeconds(0.001f);
         }
         rectTransform.anchoredPosition3D = to;
@@ -87,20 +87,20 @@ public class ScreenMain : MonoBehaviour
 
         yield return new WaitForSeconds(0.5f);
 
-        float startTime = 0;
-        float extraTime = Time.deltaTime;
+        float progress = 0;
+        float step = Time.deltaTime;
 
         RectTransform rectTransform = screenMainImage.GetComponent<RectTransform>();
 
         Vector3 from = new Vector3(1000, 0, 0);
         Vector3 to = new Vector3(0, 0, 0);
 
-        while (startTime < 1)
+        while (progress < 1)
         {
 
-            rectTransform.anchoredPosition3D = Vector3.Lerp(from, to, startTime);
-            startTime += extraTime;
-            extraTime += 0.001f;
+            rectTransform.anchoredPosition3D = Vector3.Lerp(from, to, progress);
+            progress += step;
+            step += 0.001f;
             yield return new WaitForSeconds(0.001f);
         }
         rectTransform.anchoredPosition3D = to;
